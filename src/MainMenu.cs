@@ -66,11 +66,11 @@ public class MainMenu : MonoBehaviour
 		}
 		if (GUI.Button (new Rect (w * 0.05f, h * 0.32f, w * 0.18f, w * 0.06f), "", mMoreStyle))
 		{
-			Application.OpenURL("market://details?id=com.examplestudio.tractorcargofarmparking"); 
+			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio"); 
 		}
 		if (GUI.Button (new Rect (w * 0.05f, h * 0.52f, w * 0.18f, w * 0.06f), "", mRateStyle))
 		{
-			Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+			Application.OpenURL("market://details?id=com.examplestudio.tractorcargofarmparking");
 		}
 		if (GUI.Button (new Rect (w * 0.05f, h * 0.71f, w * 0.18f, w * 0.06f), "", mExitStyle))
 		{
