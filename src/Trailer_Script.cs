@@ -13,6 +13,7 @@ public class Trailer_Script : MonoBehaviour {
 	{
 		if(!other.collider.name.Equals("Terrain") && !other.collider.tag.Equals("wood_block") && !other.collider.tag.Equals("Path"))
 		{
+			PlayerCar_Script.isCrashed = true;
 		}
 	}
 }
