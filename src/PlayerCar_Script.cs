@@ -359,9 +359,9 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * -simplevaue;
 		
-		FrontLeftWheel.brakeTorque = brakevaue;
+		FrontLeftWheel.brakeTorque += brakevaue;
 		
-		FrontRightWheel.brakeTorque = brakevaue;
+		FrontRightWheel.brakeTorque += brakevaue;
 				
 		// Each unit of xAxis turns both front wheels by 10 degrees.
 		FrontLeftWheel.steerAngle = 10 * xAxis;
@@ -565,11 +565,11 @@ public class PlayerCar_Script : MonoBehaviour
 
 			score = (int)(timeDuration - startTime);
 
-			// Progress is stored per CarTag and only ever raised; an unsaved key counts as level
-			// 1.
-			if (SmoothFollow.level > PlayerPrefs.GetInt (SmoothFollow.CarTag + "_Level", 1)) {
+			// Progress is the next level's number, stored per CarTag and only ever raised; an
+			// unsaved key counts as level 1.
+			if (SmoothFollow.level + 1 > PlayerPrefs.GetInt (SmoothFollow.CarTag + "_Level", 1)) {
 				
-				PlayerPrefs.SetInt (SmoothFollow.CarTag + "_Level", SmoothFollow.level);
+				PlayerPrefs.SetInt (SmoothFollow.CarTag + "_Level", SmoothFollow.level + 1);
 
 				PlayerPrefs.Save ();
 
@@ -752,6 +752,9 @@ public class PlayerCar_Script : MonoBehaviour
 				Time.timeScale = 1;
 
 				SmoothFollow.level++;
+
+				// OnGUI runs again before the load; without this the next level would be saved too.
+				levelCompleted = false;
 
 				Application.LoadLevel(Application.loadedLevel);
 			}
