@@ -145,10 +145,10 @@ public static class Host
 		if (scene == "Tractor")
 		{
 			GameObject tractor = Vehicle ("Tractor", "Tractor");
-			tractor.transform.position = start.transform.position;
 			Part (tractor, "ParticleSystem").AddComponent<ParticleSystem> ();
 			Part (tractor, "Left_Light").AddComponent<Renderer> ();
 			Part (tractor, "Right_Light").AddComponent<Renderer> ();
+			tractor.transform.position = start.transform.position;
 			var trailer = new GameObject ("Trailer");
 			trailer.transform.position = new Vector3 (0, 0, -21);
 			trailer.AddComponent<Trailer_Script> ();
