@@ -49,7 +49,5 @@ static class Game
 
 	public static bool Drawn (string text) => GUI.calls.Exists (call => call.text == text);
 
-	public static GameObject Find (string name) => GameObject.Find (name);
-
 	public static PlayerCar_Script Car => GameObject.FindGameObjectWithTag (SmoothFollow.CarTag).GetComponent<PlayerCar_Script> ();
 }

@@ -16,10 +16,10 @@ public class GameplayTests
 		PlayerCar_Script car = Game.Car;
 		Assert.Equal (270, car.transform.eulerAngles.y, 2);
 		Assert.False (car.enabled);
-		Transform camera = Game.Find ("Camera").transform;
+		Transform camera = GameObject.Find ("Camera").transform;
 		Vector3 before = camera.position;
 		Game.Do ("wait 0.5");
-		Vector3 toCenter = Game.Find ("ParkingCenter").transform.position - camera.position;
+		Vector3 toCenter = GameObject.Find ("ParkingCenter").transform.position - camera.position;
 		Assert.NotEqual (before, camera.position);
 		Assert.Equal (toCenter.x / toCenter.magnitude, camera.forward.x, 3);
 		Assert.Equal (toCenter.z / toCenter.magnitude, camera.forward.z, 3);
@@ -139,7 +139,7 @@ public class GameplayTests
 	{
 		Game.Start ();
 		Game.Drive (1, 0, 1);
-		SmoothFollow follow = Game.Find ("Camera").GetComponent<SmoothFollow> ();
+		SmoothFollow follow = GameObject.Find ("Camera").GetComponent<SmoothFollow> ();
 		var heights = new float[4];
 		for (int i = 0; i < 4; i++)
 		{
