@@ -753,7 +753,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 				SmoothFollow.level++;
 
-				// OnGUI runs again before the load; without this the next level would be saved too.
+				// OnGUI runs again before the load; this stops it saving progress past the level just started.
 				levelCompleted = false;
 
 				Application.LoadLevel(Application.loadedLevel);
