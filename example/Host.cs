@@ -17,6 +17,7 @@ public static class Host
 		Player.build = Build;
 		Player.quit = false;
 		Input.held.Clear ();
+		Time.time = 0;
 		Time.timeScale = 1;
 		Player.Load ("MainMenu");
 		Player.Frame ();
