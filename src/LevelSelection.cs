@@ -12,7 +12,7 @@ public class LevelSelection : MonoBehaviour
 	int Level, count;
 	bool draw_ = true;
 	bool butn;
-	float x, y, w = Screen.width, h = Screen.height;
+	float x, y, w, h;
 	 
 	Rect LevelButton, framePos, MenuPos, BbtnPos, LbtnPos;
 	bool isLocked = true;
@@ -24,6 +24,8 @@ public class LevelSelection : MonoBehaviour
 	 
 		x = 0.015f;  
 		y = 0.03f;
+		w = Screen.width;
+		h = Screen.height;
 	}
 
 	public void Start ()

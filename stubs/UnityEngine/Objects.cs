@@ -85,7 +85,10 @@ namespace UnityEngine
 		/// </summary>
 		public Component AddComponent (Type type)
 		{
-			var component = (Component) Activator.CreateInstance (type);
+			Screen.constructing = true;
+			Component component;
+			try { component = (Component) Activator.CreateInstance (type); }
+			finally { Screen.constructing = false; }
 			component.gameObject = this;
 			foreach (FieldInfo field in type.GetFields (BindingFlags.Public | BindingFlags.Instance))
 				if (field.FieldType == typeof (GUIStyle) && field.GetValue (component) == null)

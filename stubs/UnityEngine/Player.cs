@@ -158,9 +158,18 @@ namespace UnityEngine
 		public static float time, deltaTime, timeSinceLevelLoad, timeScale = 1;
 	}
 
+	/// <summary>
+	/// As in the engine, the size can't be read while a script is constructed (field initializers).
+	/// </summary>
 	public static class Screen
 	{
-		public static int width = 1280, height = 720;
+		internal static bool constructing;
+
+		public static int width => Size (1280);
+
+		public static int height => Size (720);
+
+		static int Size (int size) => constructing ? throw new InvalidOperationException ("Screen size read from a script constructor; read it in Awake or Start") : size;
 	}
 
 	/// <summary>
