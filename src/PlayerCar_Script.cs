@@ -445,11 +445,14 @@ public class PlayerCar_Script : MonoBehaviour
 			EndTracking(tracker);
 		}
 
-		// Escape toggles pause; the pause dialog itself is drawn from showgui.
+		// Escape toggles pause; the pause dialog itself is drawn from showgui, and leaving it
+		// this way resumes play as its Resume button does.
 		if (Input.GetKeyDown (KeyCode.Escape))
 		{
 			if (isPaused) {
 				isPaused = false;
+				gmstate = egamestate.play;
+				Time.timeScale = 1;
 			} else {
 				isPaused = true;
 			}

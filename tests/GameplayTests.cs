@@ -116,7 +116,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void PauseStopsTimeUntilResume ()
+	public void PauseStopsTimeUntilResumeOrASecondEscape ()
 	{
 		Game.Start ();
 		Game.Drive (0, 0, 1);
@@ -129,6 +129,9 @@ public class GameplayTests
 		Game.Do ("click 640 310", "wait 0.1");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (Game.Drawn ("pause-menu-frame"));
+		Game.Do ("key Escape", "key Escape", "wait 0.1");
+		Assert.Equal (1, Time.timeScale);
+		Assert.True (Game.Drawn ("Level : 1"));
 		Game.Do ("click 60 60");
 		Assert.True (Game.Drawn ("pause-menu-frame"));
 		Assert.Equal ("scene MainMenu", Game.Do ("click 640 540").Trim ());
