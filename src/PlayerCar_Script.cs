@@ -587,7 +587,7 @@ public class PlayerCar_Script : MonoBehaviour
 			transform.audio.mute = true;
 		}
 		
-		if (!levelCompleted && isCrashed) {
+		if (isCrashed) {
 			
 
 			// Crash and timeout share one flag, so a failed attempt shows at most one
