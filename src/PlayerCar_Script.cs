@@ -101,9 +101,9 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	private static bool TrailerParked;
 	
-	public static float simplevaue = 0f;
+	public static float throttleValue = 0f;
 	
-	public static float brakevaue = 0f;
+	public static float brakeValue = 0f;
 	
 	private static bool crashed = true;
 	
@@ -354,21 +354,21 @@ public class PlayerCar_Script : MonoBehaviour
 		}
 		
 		// Torque is divided by the gear ratio, so ratios must be nonzero. Example: 50 / 2 with
-		// simplevaue 1 gives -25; the input value is applied with its sign inverted.
-		FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * -simplevaue;
+		// throttleValue 1 gives -25; the input value is applied with its sign inverted.
+		FrontLeftWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * -throttleValue;
 		
-		FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * -simplevaue;
+		FrontRightWheel.motorTorque = (EngineTorque / GearRatio[CurrentGear]) * -throttleValue;
 		
-		FrontLeftWheel.brakeTorque += brakevaue;
+		FrontLeftWheel.brakeTorque += brakeValue;
 		
-		FrontRightWheel.brakeTorque += brakevaue;
+		FrontRightWheel.brakeTorque += brakeValue;
 				
 		// Each unit of xAxis turns both front wheels by 10 degrees.
 		FrontLeftWheel.steerAngle = 10 * xAxis;
 		
 		FrontRightWheel.steerAngle = 10 * xAxis;
 		
-		if(simplevaue != 0f)
+		if(throttleValue != 0f)
 		{
 			if (SmoothFollow.DrivingVehicle.Equals ("Tractor"))
 				PS.emissionRate = 15f;

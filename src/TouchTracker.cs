@@ -77,7 +77,7 @@ public class TouchTracker {
 		if (this.moveForward) {
 			if(PlayerCar_Script.isParkingGear)
 			{
-				PlayerCar_Script.simplevaue = -0.5f;
+				PlayerCar_Script.throttleValue = -0.5f;
 			}
 			else
 			{
@@ -92,11 +92,11 @@ public class TouchTracker {
 			{
 				if(Application.loadedLevelName.Equals("Plaza"))
 				{
-					PlayerCar_Script.simplevaue = 1f;
+					PlayerCar_Script.throttleValue = 1f;
 				}
 				else
 				{
-					PlayerCar_Script.simplevaue = 1f;
+					PlayerCar_Script.throttleValue = 1f;
 				}				
 			}
 			else
@@ -108,7 +108,7 @@ public class TouchTracker {
 		} 
 		// Brake stays at 50 on every update while the finger is down.
 		if (this.brake) {
-			PlayerCar_Script.brakevaue=50;
+			PlayerCar_Script.brakeValue=50;
 		}
 	}
 	
@@ -127,20 +127,19 @@ public class TouchTracker {
 		{
 			this.moveForward = false;
 			PlayerCar_Script.ForwardButtonPressed = false;
-			PlayerCar_Script.simplevaue=0;
+			PlayerCar_Script.throttleValue=0;
 		}
 		if(this.moveBackward)
 		{
 			this.moveBackward = false;
 			PlayerCar_Script.ForwardButtonPressed = false;
-			PlayerCar_Script.simplevaue=0;
+			PlayerCar_Script.throttleValue=0;
 		}
 		if(this.brake)
 		{
 			this.brake = false;
 			PlayerCar_Script.BrakeButtonPressed = false;
-			PlayerCar_Script.brakevaue=0;
-			PlayerCar_Script.brakevaue=0;
+			PlayerCar_Script.brakeValue=0;
 		}
 		Vector2 beforeDirection = (touch.position - firstTouch.position);	
 		beforeDirection /= totalTime;
