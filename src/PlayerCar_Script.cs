@@ -143,9 +143,9 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	private AudioSource aud;
 	
-	private AudioClip diconnectbodysounds;
+	private AudioClip crashSound;
 	
-	private AudioClip enginstartsound;
+	private AudioClip engineStartSound;
 	
 	private AudioClip Idlesound;
 	
@@ -153,11 +153,11 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	private bool issleepede = false;
 	
-	 bool is_death_add_shown;
+	 bool is_death_ad_shown;
 	
-	private static bool  level_completed_add_shown;
+	private static bool  level_completed_ad_shown;
 	
-	private bool is_pause_add_shown;
+	private bool is_pause_ad_shown;
 	
 	private static bool  cemratuch = true;
 	
@@ -180,11 +180,11 @@ public class PlayerCar_Script : MonoBehaviour
 
 		Time.timeScale = 1;
 
-		is_death_add_shown = false;
+		is_death_ad_shown = false;
 
-		is_pause_add_shown = false;
+		is_pause_ad_shown = false;
 
-		level_completed_add_shown = false;
+		level_completed_ad_shown = false;
 
 		// The camera is parented to the car, so the fixed offsets set in setCameraView travel with
 		// it.
@@ -245,9 +245,9 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		CameraButtonStyle = (Texture2D)Resources.Load ("camera");
 
-		diconnectbodysounds =  (AudioClip)Resources.Load ("Glass_Break-sound_artist-000000000");
+		crashSound =  (AudioClip)Resources.Load ("Glass_Break-sound_artist-000000000");
 
-		enginstartsound = (AudioClip)Resources.Load ("startsound");
+		engineStartSound = (AudioClip)Resources.Load ("startsound");
 
 		Idlesound = (AudioClip)Resources.Load ("EngineIdle");
 		
@@ -481,7 +481,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 				audio.loop = false;
 
-				audio.PlayOneShot(diconnectbodysounds);
+				audio.PlayOneShot(crashSound);
 
 				isCrashed = true;
 			}
@@ -519,7 +519,7 @@ public class PlayerCar_Script : MonoBehaviour
 		showgui();
 	}
 
-	InterstitialAd AdmobIntertisial;
+	InterstitialAd AdmobInterstitial;
 
 	private int rand;
 
@@ -558,12 +558,12 @@ public class PlayerCar_Script : MonoBehaviour
 			// The flag is static, so Start clears it; the ad is shown only on levels divisible by
 			// 5 (5, 10, ...), yet the flag is set every time so the check runs once per
 			// completion.
-			if (!level_completed_add_shown) {
+			if (!level_completed_ad_shown) {
 
 				if(SmoothFollow.level%5==0)
 				showAds ();
 
-				level_completed_add_shown = true;
+				level_completed_ad_shown = true;
 			}
 
 			score = (int)(timeDuration - startTime);
@@ -592,11 +592,11 @@ public class PlayerCar_Script : MonoBehaviour
 
 			// Crash and timeout share one flag, so a failed attempt shows at most one
 			// interstitial.
-			if (!is_death_add_shown) {
+			if (!is_death_ad_shown) {
 
 				showAds ();
 
-				is_death_add_shown = true;
+				is_death_ad_shown = true;
 			}
 
 			gmstate = egamestate.nonplay;
@@ -612,11 +612,11 @@ public class PlayerCar_Script : MonoBehaviour
 		if (timeOver && !isCrashed && !levelCompleted) {
 			
 
-			if (!is_death_add_shown) {
+			if (!is_death_ad_shown) {
 
 				showAds ();
 
-				is_death_add_shown = true;
+				is_death_ad_shown = true;
 			}
 
 			gmstate = egamestate.nonplay;
@@ -630,9 +630,9 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		if (isPaused && !timeOver && !levelCompleted && !isCrashed) {
 			
-			if (!is_pause_add_shown) {
+			if (!is_pause_ad_shown) {
 
-				is_pause_add_shown = true;
+				is_pause_ad_shown = true;
 			}
 
 			gmstate = egamestate.nonplay;
@@ -646,17 +646,17 @@ public class PlayerCar_Script : MonoBehaviour
 	private void RequestInterstitial()
 	{
 		string AdmobInterstitialId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
-		AdmobIntertisial = new InterstitialAd (AdmobInterstitialId);
+		AdmobInterstitial = new InterstitialAd (AdmobInterstitialId);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		// The interstitial is requested once per scene load; showAds shows it only if loading has
 		// finished and does nothing otherwise.
-		AdmobIntertisial.LoadAd (request);
+		AdmobInterstitial.LoadAd (request);
 	}
 
 	public void showAds()
 	{
-		if (AdmobIntertisial.IsLoaded()) {
-			AdmobIntertisial.Show ();
+		if (AdmobInterstitial.IsLoaded()) {
+			AdmobInterstitial.Show ();
 		}
 
 
@@ -722,7 +722,7 @@ public class PlayerCar_Script : MonoBehaviour
 		seconds = Mathf.RoundToInt (timeLeft % 60);
 
 		if (seconds < 10)
-			GUI.Box (new Rect (w * 0.9f, h * 0.12f, w * 0.14f, h * 0.1f), "" + minutes + ":0" + Mathf.RoundToInt (seconds), mParkTimerStyle);
+			GUI.Box (new Rect (w * 0.9f, h * 0.12f, w * 0.14f, h * 0.1f), "" + minutes + ":0" + seconds, mParkTimerStyle);
 		else
 			GUI.Box (new Rect (w * 0.9f, h * 0.12f, w * 0.14f, h * 0.1f), "" + minutes + ":" + seconds, mParkTimerStyle);
 
@@ -738,7 +738,7 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 			GUI.DrawTexture (new Rect(Screen.width*0.25f,Screen.height*0.2f,Screen.width*0.5f,Screen.height*0.7f),TitleTexture);
 			
-			// Show SUcccess Dialog pannel
+			// Show the success dialog panel
 			
 			if(GUI.Button (new Rect(Screen.width*0.39f,Screen.height*0.38f,Screen.width*0.23f,Screen.height*0.1f),"",LevelsButtonStyle))
 			{
