@@ -5,7 +5,7 @@ public class ModeSelection : MonoBehaviour
 	
 	Rect
 		VillageRect,
-		VillageRectNomral,
+		VillageRectNormal,
 		VillageRectHover,
 
 		CityRect,
@@ -44,7 +44,7 @@ public class ModeSelection : MonoBehaviour
 	/// </summary>
 	public void ButtonSizeSetting ()
 	{  
-		VillageRectNomral = new Rect (Screen.width * 0.1f, Screen.height * 0.2f, Screen.width * 0.25f, Screen.height * 0.6f);
+		VillageRectNormal = new Rect (Screen.width * 0.1f, Screen.height * 0.2f, Screen.width * 0.25f, Screen.height * 0.6f);
 		VillageRectHover = new Rect (Screen.width * 0.11f, Screen.height * 0.21f, Screen.width * 0.24f, Screen.height * 0.58f);
 
 		CityRectNormal = new Rect (Screen.width * 0.37f, Screen.height * 0.2f, Screen.width * 0.25f, Screen.height * 0.6f);
@@ -99,7 +99,7 @@ public class ModeSelection : MonoBehaviour
 		}
 		else
 		{
-			VillageRect = VillageRectNomral;
+			VillageRect = VillageRectNormal;
 		}
 
 		if (CityRect.Contains (mousePos) && Input.GetMouseButton (0))
