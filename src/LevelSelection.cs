@@ -11,10 +11,10 @@ public class LevelSelection : MonoBehaviour
 	public GUIStyle appear1btn;
 	int Level, count;
 	bool draw_ = true;
-	bool butn;
+	bool loading;
 	float x, y, w, h;
 	 
-	Rect LevelButton, framePos, MenuPos, BbtnPos, LbtnPos;
+	Rect LevelButton, framePos, MenuPos, BbtnPos, loadingPos;
 	bool isLocked = true;
 
 	public void Awake ()
@@ -40,10 +40,10 @@ public class LevelSelection : MonoBehaviour
 		appearbtn.active.background = Resources.Load ("1On") as Texture2D;
 		appear1btn.normal.background = Resources.Load ("2") as Texture2D;
 				
-		MenuPos = new Rect (0, 0, (float)Screen.width, (float)Screen.height);
+		MenuPos = new Rect (0, 0, Screen.width, Screen.height);
 		framePos = new Rect (0.05f * MenuPos.width, 0.03f * MenuPos.height, 0.9f * MenuPos.width, 0.51f * MenuPos.width);
 		BbtnPos = new Rect (Screen.width * 0.044f, Screen.height * 0.9f, 0.15f * Screen.width, 0.07f * Screen.width);
-		LbtnPos = new Rect (Screen.width * 0.84f, Screen.height * 0.92f, 0.3f * Screen.width, 0.2f * Screen.width);
+		loadingPos = new Rect (Screen.width * 0.84f, Screen.height * 0.92f, 0.3f * Screen.width, 0.2f * Screen.width);
 	}
 
 	public void Update ()
@@ -60,8 +60,8 @@ public class LevelSelection : MonoBehaviour
 				
 		GUI.DrawTexture (framePos, frame);
 					
-		if (butn) {
-			GUI.Label (LbtnPos, "Loading...", BGUI);
+		if (loading) {
+			GUI.Label (loadingPos, "Loading...", BGUI);
 		}
 				
 		GUI.BeginGroup (framePos);
@@ -112,8 +112,8 @@ public class LevelSelection : MonoBehaviour
 		// Size comes from the screen size captured when the object was created, not from framePos,
 		// so on a 1280x720 screen a tile is about 281x165.
 		LevelButton = new Rect (x * w, y * h, 0.22f * w, 0.23f * h);
-		int z = (int)LevelButton.width;
-		int k = (int)LevelButton.height;
+		int tileWidth = (int)LevelButton.width;
+		int tileHeight = (int)LevelButton.height;
 		
 		// A level is open when the saved progress for the current SmoothFollow.CarTag is at least
 		// its number; with no saved key the default of 1 leaves only level 1 open.
@@ -129,7 +129,7 @@ public class LevelSelection : MonoBehaviour
 		GUI.BeginGroup (LevelButton);
 		// Both sides use 0.5 of the tile width, so the button stays square whatever the tile
 		// height is.
-		Rect insideButton = new Rect (0.01f * z, 0.02f * k, 0.5f * z, 0.5f * z);
+		Rect insideButton = new Rect (0.01f * tileWidth, 0.02f * tileHeight, 0.5f * tileWidth, 0.5f * tileWidth);
 			
 		if (!isLocked) {
 				
@@ -137,7 +137,7 @@ public class LevelSelection : MonoBehaviour
 			{
 				// The flag only draws the "Loading..." label on the next OnGUI pass; LoadLevel
 				// runs right away in this same pass.
-				butn = true;
+				loading = true;
 				// SmoothFollow.level has to be set before loading, because the gameplay scene
 				// reads it from this static.
 				SmoothFollow.level = level;
