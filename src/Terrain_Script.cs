@@ -19,11 +19,11 @@ public class Terrain_Script : MonoBehaviour {
 	{
 		if(other.collider.tag.Equals("wood_block"))
 		{
-			StartCoroutine(ACoroutine(3));
+			StartCoroutine(Wait(3));
 			PlayerCar_Script.isCrashed = true;
 		}
 	}
-	public IEnumerator ACoroutine(float seconds)
+	public IEnumerator Wait(float seconds)
 	{
 		yield return new  WaitForSeconds(seconds);
 	}
